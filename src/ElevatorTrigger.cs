@@ -1,0 +1,56 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Two-stop elevator: state 1 goes from yStart to yEnd, state 2 goes back.
+/// </summary>
+public class ElevatorTrigger : MonoBehaviour {
+
+	public int elevatorNumber;
+	public GameObject elevator;
+	public GameObject blockObject;
+	public float yStart;
+	public float yEnd;
+	public float moveTime;
+	private GameObject tGO;
+	
+	public void OnTriggerEnter(Collider collision) {
+	
+		// While any elevator is moving, all triggers that check Control.isMoving ignore the
+		// player.
+		if (collision.gameObject.tag == "Player" && !Control.isMoving) {
+			audio.Play();
+			// Elevator states are compared with object.Equals, so a state stored as a different
+			// numeric type would match no branch.
+			if (object.Equals(Control.elevatorState[elevatorNumber], 1)) {
+					Control.elevatorState[elevatorNumber] = 2;
+					StartCoroutine(SmoothMove(yStart, yEnd, moveTime));
+			} else if (object.Equals(Control.elevatorState[elevatorNumber], 2)) {
+					Control.elevatorState[elevatorNumber] = 1;
+					StartCoroutine(SmoothMove(yEnd, yStart, moveTime));
+			}
+		}
+	}
+		
+		public IEnumerator SmoothMove(float start, float offset, float seconds) {
+			// Set before the delay so a second trigger entry during the wait cannot start another
+			// move.
+			Control.isMoving = true;
+			
+			//wait until back in position
+			yield return new WaitForSeconds(0.5f); 
+			
+			Vector3 currentLocation = elevator.transform.position;
+			float t = 0.0f;
+			while(t <= 1.0f) {
+					t += Time.deltaTime / seconds;
+					// The target height is start + offset, not offset alone.
+					elevator.transform.position = Vector3.Lerp(currentLocation, new Vector3(currentLocation.x, start + offset, currentLocation.z), Mathf.SmoothStep(0.0f, 1.0f, t));
+					yield return null;
+			}
+			Control.isMoving = false;
+		}
+	
+	public void Main () {}
+	
+}

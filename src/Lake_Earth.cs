@@ -1,0 +1,46 @@
+using UnityEngine;
+using System.Collections;
+
+public class Lake_Earth : MonoBehaviour {
+	
+	public GameObject elevator;
+	public float offset;
+	public float moveTime;
+	private GameObject tGO;
+	private Vector3 currentLocation;
+	
+	/// <summary>
+	/// Raises the object once only; Control.earthUp stays true afterwards, so later touches do
+	/// nothing.
+	/// </summary>
+	public void Touched() {
+		if (!Control.earthUp) {
+			
+			Control.earthUp = true;
+			
+			StartCoroutine(SmoothMove(offset, moveTime));
+		
+		}
+	}
+		
+		public IEnumerator SmoothMove(float offset, float seconds) {
+		
+			// If another move is running the rise is skipped, yet earthUp is already true, so it
+			// will not run again.
+			if (!Control.isMoving) {
+		
+				currentLocation = elevator.transform.position;
+				float t = 0.0f;
+				while(t <= 1.0f) {
+						t += Time.deltaTime / seconds;
+						// Rises by offset from wherever the object stands when the move starts.
+						elevator.transform.position = Vector3.Lerp(currentLocation, new Vector3(currentLocation.x, currentLocation.y + offset, currentLocation.z), Mathf.SmoothStep(0.0f, 1.0f, t));
+						yield return null;
+				}
+			
+			}
+		}
+	
+	public void Main () {}
+	
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class Querry_WalkWayButton : MonoBehaviour {
+	public int bridgeNumber;
+	public GameObject bridgeObject;
+	public GameObject collisionObject;
+	public bool toRotate;
+	public float moveTime;
+	public int numberOfPoses;
+	public Vector3 pose1;
+	public Vector3 pose2;
+	public Vector3 pose3;
+	public Vector3 pose4;
+	private bool isMoving;
+	
+	/// <summary>
+	/// Moves in world space, while SmoothRotate sets local rotation.
+	/// </summary>
+	public virtual IEnumerator SmoothMove (Vector3 start, Vector3 end, float seconds){
+		isMoving = true;
+		float t = 0;
+		while (t <= 1f){
+			t += Time.deltaTime / seconds;
+			bridgeObject.transform.position = Vector3.Lerp(start, end, Mathf.SmoothStep(0f, 1.0f, t));
+			yield return 0;
+		}
+		isMoving = false;
+	}
+	
+	public virtual IEnumerator SmoothRotate (Vector3 start, Vector3 end, float seconds){
+		isMoving = true;
+		float t = 0;
+		while (t <= 1f){
+			t += Time.deltaTime / seconds;
+			// Each Euler axis is eased on its own, so wrapping near 360 degrees takes the long
+			// way.
+			bridgeObject.transform.localRotation = Quaternion.Euler(Mathf.SmoothStep(start.x, end.x, t), Mathf.SmoothStep(start.y, end.y, t), Mathf.SmoothStep(start.z, end.z, t));
+			yield return 0;
+		}
+		isMoving = false;
+	}
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class Water_ElevatorTrigger : MonoBehaviour {
+	public  int elevatorNumber;
+	public  GameObject elevator;
+	public  GameObject blockObject;
+	public  float yStart;
+	public  float yEnd;
+	public  float moveTime;
+	private GameObject tGO;
+	
+	
+	public void OnTriggerEnter (Collider collision) {
+		// Fires only for the player, with pump valve 2 closed, pump wind 2 on, and
+		// Control.isMoving false.
+		if (collision.gameObject.tag == "Player" && !System.Convert.ToBoolean(Control.waterPumpValve[2]) && System.Convert.ToBoolean(Control.waterPumpWind[2]) && !Control.isMoving) {
+		// State 1 moves yStart to yEnd and becomes 2; state 2 reverses; any other value leaves the
+		// elevator still.
+		if (object.Equals(Control.elevatorState[elevatorNumber], 1)) {
+			StartCoroutine(SmoothMove(yStart, yEnd, moveTime));
+			Control.elevatorState[elevatorNumber] = 2;
+		}
+		else if (object.Equals(Control.elevatorState[elevatorNumber], 2)) {
+			StartCoroutine(SmoothMove(yEnd, yStart, moveTime));
+			Control.elevatorState[elevatorNumber] = 1;
+		}
+	}
+	}
+	
+	public IEnumerator SmoothMove(float start, float offset, float seconds) {
+		GameObject tGO;
+		
+		// The loop stops once t passes seconds, so the last frame can end short of the target
+		// height.
+		for (float t=0.0f; t<=seconds; t+=Time.deltaTime) {
+			Vector3 position = elevator.transform.position;
+			position.y = Mathf.SmoothStep(start, offset, t/seconds);
+			elevator.transform.position = position;
+			yield return 0;
+		}
+	}
+	
+	public void Main () {}
+}
