@@ -44,8 +44,8 @@ public class ElevatorTrigger : MonoBehaviour {
 			float t = 0.0f;
 			while(t <= 1.0f) {
 					t += Time.deltaTime / seconds;
-					// The target height is start + offset, not offset alone.
-					elevator.transform.position = Vector3.Lerp(currentLocation, new Vector3(currentLocation.x, start + offset, currentLocation.z), Mathf.SmoothStep(0.0f, 1.0f, t));
+					// The target height is the second stop, offset.
+					elevator.transform.position = Vector3.Lerp(currentLocation, new Vector3(currentLocation.x, offset, currentLocation.z), Mathf.SmoothStep(0.0f, 1.0f, t));
 					yield return null;
 			}
 			Control.isMoving = false;

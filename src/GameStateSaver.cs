@@ -168,6 +168,54 @@ public class GameStateSaver : MonoBehaviour
 		}
 
 	/// <summary>
+	/// Reads back every key that Save writes into the same field, puts the player at the saved
+	/// position and angle and the well water at its saved height.
+	/// </summary>
+	public void Load (){
+		Control.player.transform.position = new Vector3(PlayerPrefs.GetFloat("PlayerX"), PlayerPrefs.GetFloat("PlayerY"), PlayerPrefs.GetFloat("PlayerZ"));
+		Control.player.transform.eulerAngles = new Vector3(0, PlayerPrefs.GetFloat("PlayerAngle"), 0);
+		
+		Control.location = PlayerPrefs.GetString("location");
+		Control.isFpsShowing = PlayerPrefs.GetInt("isFpsShowing") == 1;
+		Control.isColorCorrectionOn = PlayerPrefs.GetInt("isColorCorrectionOn") == 1;
+		Control.simpleControls = PlayerPrefs.GetInt("simpleControls") == 1;
+		Control.walkSpeed = PlayerPrefs.GetFloat("walkSpeed");
+		Control.turnSpeed = PlayerPrefs.GetFloat("turnSpeed");
+		Control.displacement = PlayerPrefs.GetInt("displacement");
+		Control.ballOrder = PlayerPrefs.GetInt("ballOrder");
+		
+		for (i = 1;  i < 6 ; i += 1) {
+			Control.blueCrystal[i] = PlayerPrefs.GetInt("blueCrystal"+i) == 1;
+			Control.blueCrystalBase[i] = PlayerPrefs.GetInt("blueCrystalBase"+i) == 1;
+		}
+		Control.blueCrystalPicked = PlayerPrefs.GetInt("blueCrystalPicked");
+		Control.tramOpen = PlayerPrefs.GetInt("tramOpen") == 1;
+		for (i = 1;  i < 25 ; i += 1) Control.redCrystal[i] = PlayerPrefs.GetInt("redCrystal"+i) == 1;
+		Control.redCrystalPicked = PlayerPrefs.GetInt("redCrystalPicked");
+		Control.TramLocation = PlayerPrefs.GetString("TramLocation");
+		
+		Control.earthUp = PlayerPrefs.GetInt("earthUp") == 1;
+		for (i = 1;  i < 5 ; i += 1) Control.elevatorState[i] = PlayerPrefs.GetInt("elevatorState"+i);
+		for (i = 1;  i < 4 ; i += 1) {
+			Control.waterPumpValve[i] = PlayerPrefs.GetInt("waterPumpValve"+i) == 1;
+			Control.waterPumpWind[i] = PlayerPrefs.GetInt("waterPumpWind"+i) == 1;
+		}
+		Control.Water_WellValve = PlayerPrefs.GetInt("Water_WellValve") == 1;
+		tGO = GameObject.Find("Water_WellWater");
+		Vector3 water = tGO.transform.position;
+		water.y = PlayerPrefs.GetFloat("Water_WellWater");
+		tGO.transform.position = water;
+		
+		for (i = 1;  i < 8 ; i += 1) Control.querryDrillStatus[i] = PlayerPrefs.GetInt("querryDrillStatus"+i);
+		for (i = 1;  i < 6 ; i += 1) Control.querryBridgeStatus[i] = PlayerPrefs.GetInt("querryBridgeStatus"+i);
+		for (i = 1;  i < 5 ; i += 1) Control.orchardCap[i] = PlayerPrefs.GetInt("orchardCap"+i) == 1;
+		for (i = 1;  i < 20 ; i += 1) {
+			// mirrors 5 to 10 are not saved
+			if (i < 5 || i > 10) Control.orchardMirrorAngle[i] = PlayerPrefs.GetInt("orchardMirrorAngle"+i);
+		}
+	}
+
+	/// <summary>
 	/// ManNum indexes Querry_SoilMaterials directly, so it must be between 0 and Length - 1.
 	/// </summary>
 	public void SetDisplacement (int ManNum){

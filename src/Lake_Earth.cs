@@ -16,8 +16,6 @@ public class Lake_Earth : MonoBehaviour {
 	public void Touched() {
 		if (!Control.earthUp) {
 			
-			Control.earthUp = true;
-			
 			StartCoroutine(SmoothMove(offset, moveTime));
 		
 		}
@@ -25,10 +23,11 @@ public class Lake_Earth : MonoBehaviour {
 		
 		public IEnumerator SmoothMove(float offset, float seconds) {
 		
-			// If another move is running the rise is skipped, yet earthUp is already true, so it
-			// will not run again.
+			// If another move is running the rise is skipped, and earthUp stays false, so a later
+			// touch raises it.
 			if (!Control.isMoving) {
 		
+				Control.earthUp = true;
 				currentLocation = elevator.transform.position;
 				float t = 0.0f;
 				while(t <= 1.0f) {

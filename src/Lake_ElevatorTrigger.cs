@@ -35,8 +35,8 @@ public class Lake_ElevatorTrigger : MonoBehaviour {
 			float t = 0.0f;
 			while(t <= 1.0f) {
 					t += Time.deltaTime / seconds;
-					// As in the other elevators, the target height is start + offset.
-					elevator.transform.position = Vector3.Lerp(currentLocation, new Vector3(currentLocation.x, start + offset, currentLocation.z), Mathf.SmoothStep(0.0f, 1.0f, t));
+					// As in the other elevators, the target height is the second stop, offset.
+					elevator.transform.position = Vector3.Lerp(currentLocation, new Vector3(currentLocation.x, offset, currentLocation.z), Mathf.SmoothStep(0.0f, 1.0f, t));
 					yield return null;
 			}
 

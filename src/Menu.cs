@@ -285,7 +285,7 @@ public class Menu : MonoBehaviour
 
                         // Looked up on every non-exit tap, even when no displacement box was hit.
                         // If "_Control" is missing, the lookup throws on any menu tap.
-                        DisplacementControl displacementScript = (DisplacementControl)GameObject.Find("_Control").GetComponent(typeof(DisplacementControl));
+                        GameStateSaver displacementScript = (GameStateSaver)GameObject.Find("_Control").GetComponent(typeof(GameStateSaver));
 
                         if (hit.transform.name == "Disp1Box")
                         {

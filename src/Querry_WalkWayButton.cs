@@ -15,6 +15,21 @@ public class Querry_WalkWayButton : MonoBehaviour {
 	public Vector3 pose4;
 	private bool isMoving;
 	
+	public virtual void Touched (){
+		if (!isMoving){
+			audio.Play();
+			// Status 0 is pose1; after the last of numberOfPoses poses comes the first again.
+			Vector3[] poses = {pose1, pose2, pose3, pose4};
+			int from = Control.querryBridgeStatus[bridgeNumber];
+			int to = (from + 1) % numberOfPoses;
+			Control.querryBridgeStatus[bridgeNumber] = to;
+			if (toRotate) StartCoroutine(SmoothRotate(poses[from], poses[to], moveTime));
+			else StartCoroutine(SmoothMove(poses[from], poses[to], moveTime));
+			Control linkToScript_Manager = GameObject.Find ("_Control").GetComponent<Control>(); //_Control GameObject is "game manager"
+			linkToScript_Manager.Check();
+		}
+	}
+	
 	/// <summary>
 	/// Moves in world space, while SmoothRotate sets local rotation.
 	/// </summary>

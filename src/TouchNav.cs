@@ -153,7 +153,7 @@ public partial class TouchNav : MonoBehaviour {
 			// progress is saved before it opens.
 			if (buttonMenu.HitTest (touch.position) && touch.phase == TouchPhase.Ended && !Control.isTramMoving) {
 			
-				SaveGame control = GameObject.Find("_Control").GetComponent<SaveGame>();
+				GameStateSaver control = GameObject.Find("_Control").GetComponent<GameStateSaver>();
 				control.Save();
 			
 				tGO = GameObject.Find("_Menu");

@@ -7,7 +7,7 @@ public class TramTrigger : MonoBehaviour {
 	private GameObject arrowBck;
 		
 	/// <summary>
-	/// Fires for any collider, not only the player, and uses the arrows found in Main.
+	/// Fires for any collider, not only the player, and uses the arrows found in Start.
 	/// </summary>
 	public void OnTriggerEnter(Collider collision) {
 
@@ -47,9 +47,9 @@ public class TramTrigger : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The arrows are looked up here and not in Start, so they stay null until Main is called.
+	/// The arrows are looked up when the component starts.
 	/// </summary>
-	public void Main(){
+	public void Start(){
 	arrowFwd = GameObject.Find("TramArrow001");
 	arrowBck = GameObject.Find("TramArrow002");
 	}
