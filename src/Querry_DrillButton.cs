@@ -39,6 +39,7 @@ public class Querry_DrillButton : MonoBehaviour {
 	public virtual IEnumerator SmoothMove (Vector3 start, Vector3 end, float seconds){
 		// With reverseCollider the collider changes before the move; otherwise it is set to the
 		// opposite value when the move ends.
+		isMoving = true;
 		if (reverseCollider){
 			collisionObject.collider.enabled = colliderOnStart;
 		}
@@ -49,6 +50,7 @@ public class Querry_DrillButton : MonoBehaviour {
 			drillObject.transform.localPosition = Vector3.Lerp(start, end, Mathf.SmoothStep(0f, 1.0f, t));
 			yield return 0;
 		}
+		isMoving = false;
 		// Check runs again here so the manager sees the collider state the move ended with.
 		if (!reverseCollider) collisionObject.collider.enabled = !colliderOnStart;
 		Control linkToScript_Manager = GameObject.Find ("_Control").GetComponent<Control>(); //_Control GameObject is "game manager"
