@@ -212,7 +212,6 @@ public static class Time
 	public static float timeScale = 1f;
 	public static float deltaTime => Host.frameStep;
 	public static float smoothDeltaTime => Host.frameStep;
-	public static float time => (float)Host.elapsed;
 }
 
 public class YieldInstruction

@@ -71,19 +71,16 @@ public class CharacterController : Collider
 public class Rigidbody : Component
 {
 	public Vector3 velocity { get; set; }
-	public float mass { get; set; } = 1;
 
 	public void AddRelativeForce(float x, float y, float z)
 	{
-		velocity += transform.rotation * new Vector3(x, y, z) / mass * Host.frameStep;
+		velocity += transform.rotation * new Vector3(x, y, z) * Host.frameStep;
 	}
 }
 
 public struct RaycastHit
 {
 	public Transform transform;
-	public Collider collider;
-	public Vector3 point;
 	public float distance;
 	public Vector2 textureCoord;
 }
@@ -106,7 +103,7 @@ public static class Physics
 			float t = col.Cast(origin, direction, out Vector2 uv);
 			if (t < 0 || t > distance || (found && t >= hit.distance)) continue;
 			found = true;
-			hit = new RaycastHit { transform = col.transform, collider = col, point = origin + direction * t, distance = t, textureCoord = uv };
+			hit = new RaycastHit { transform = col.transform, distance = t, textureCoord = uv };
 		}
 		return found;
 	}
