@@ -107,7 +107,16 @@ public static class Commands
 			return;
 		}
 		var r = go.GetComponent<Renderer>();
-		Console.WriteLine(name + " position " + go.transform.position + " rotation " + go.transform.eulerAngles + " " +
-			(r == null ? "no renderer" : r.enabled ? "renderer enabled" : "renderer disabled"));
+		string shown = name + " position " + go.transform.position + " rotation " + go.transform.eulerAngles + " " +
+			(r == null ? "no renderer" : r.enabled ? "renderer enabled" : "renderer disabled");
+		if (r != null)
+			foreach (var (key, value) in r.material.values) shown += " " + key + "=" + (value is float f ? f.ToString("F2", CultureInfo.InvariantCulture) : value);
+		foreach (var c in go.GetComponents(typeof(Component)))
+		{
+			if (c is Camera || c is GUITexture || c is GUIText) shown += (c is Camera ? " camera " : " gui ") + (((Behaviour)c).enabled ? "enabled" : "disabled");
+			if (c is GUIText || c is TextMesh) shown += " text \"" + (c is GUIText g ? g.text : ((TextMesh)c).text) + "\"";
+			if (c is AudioSource a) shown += " volume " + a.volume.ToString("F2", CultureInfo.InvariantCulture);
+		}
+		Console.WriteLine(shown);
 	}
 }

@@ -162,7 +162,11 @@ public static class Scenes
 		pusher.AddComponent<Rigidbody>();
 		pusher.AddComponent<TramPusher>();
 		foreach (var (stop, y) in TramStops)
-			Zone("TramRail_" + stop, TramRail + new Vector3(0, y - 0.05f, 0), new Vector3(0.5f, 0.02f, 0.5f)).AddComponent<TramRailTrigger>().relesePlayer = stop != "ControlEndTop";
+		{
+			var rail = Zone("TramRail_" + stop, TramRail + new Vector3(0, y - 0.05f, 0), new Vector3(0.5f, 0.02f, 0.5f)).AddComponent<TramRailTrigger>();
+			rail.relesePlayer = stop != "ControlEndTop";
+			rail.stop = stop;
+		}
 
 		// Interactive objects in a ring around the start, 18 degrees apart; none straight ahead.
 		Ring("CrystalRed001").AddComponent<CrystalRed>().crystalNumber = 1;

@@ -10,6 +10,17 @@ public class Ball : MonoBehaviour {
 	private bool isMoving;
 	private int i;
 
+	public virtual void  Start (){
+		// a saved game's order: the indicators lit as SmoothFadeUp leaves them, and at 7 the
+		// door open as SmoothMove leaves it and this ball past the order, as Touched leaves it
+		if (ballNumber <= Control.ballOrder) ballIndicatorObject.transform.renderer.material.SetColor("_Color", new Color(1/1.28f, 1/1.28f, 1/1.28f, 1.0f));
+		if (ballNumber == 7 && Control.ballOrder == 7){
+			ballNumber = 8;
+			door.renderer.material.SetFloat("_FadeValue", 1f);
+			door.transform.position = new Vector3(0f, 0f, 34f);
+		}
+	}
+
 	/// <summary>
 	/// Balls must be touched in the order 1 to 7 through the shared Control.ballOrder; touching the
 	/// ball equal to the current order does nothing.

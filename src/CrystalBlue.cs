@@ -7,6 +7,13 @@ public class CrystalBlue : MonoBehaviour {
 	/// </summary>
 	public int crystalNumber;
 
+	public virtual void  Start (){
+		if (Control.blueCrystal[crystalNumber]){
+			foreach (Renderer r in gameObject.GetComponentsInChildren<Renderer>()) r.enabled = false;
+			transform.tag = "Untagged";
+		}
+	}
+
 	public virtual void  Touched (){
 		if (!Control.blueCrystal[crystalNumber]){
 			audio.Play();

@@ -4,6 +4,14 @@ using UnityEngine;
 public class CrystalRed : MonoBehaviour {
 	public int crystalNumber;
 
+	public virtual void  Start (){
+		// a saved game's picked crystal stays picked
+		if (Control.redCrystal[crystalNumber]){
+			foreach (Renderer r in gameObject.GetComponentsInChildren<Renderer>()) r.enabled = false;
+			transform.tag = "Untagged";
+		}
+	}
+
 	public virtual void  Touched (){
 		// A crystal already picked is skipped, so the count only grows once per crystal; Check
 		// still runs on every touch.

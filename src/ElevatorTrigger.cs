@@ -51,6 +51,12 @@ public class ElevatorTrigger : MonoBehaviour {
 			Control.isMoving = false;
 		}
 	
+	public void Start () {
+		// a saved game's elevator stands at its stop
+		Vector3 currentLocation = elevator.transform.position;
+		if (object.Equals(Control.elevatorState[elevatorNumber], 2)) elevator.transform.position = new Vector3(currentLocation.x, yEnd, currentLocation.z);
+	}
+	
 	public void Main () {}
 	
 }

@@ -55,6 +55,13 @@ public class ElevatorTrigger3Stages : MonoBehaviour {
 		
 		}
 	
+	public void Start () {
+		// a saved game's elevator stands at its stage
+		Vector3 currentLocation = elevator.transform.position;
+		if (object.Equals(Control.elevatorState[elevatorNumber], 2) || object.Equals(Control.elevatorState[elevatorNumber], 4)) elevator.transform.position = new Vector3(currentLocation.x, yMiddle, currentLocation.z);
+		else if (object.Equals(Control.elevatorState[elevatorNumber], 3)) elevator.transform.position = new Vector3(currentLocation.x, yEnd, currentLocation.z);
+	}
+	
 	public void Main () {}
 	
 }

@@ -40,6 +40,11 @@ public class Lake_Earth : MonoBehaviour {
 			}
 		}
 	
+	public void Start () {
+		// a saved game's raised earth stands raised
+		if (Control.earthUp) elevator.transform.position += new Vector3(0, offset, 0);
+	}
+	
 	public void Main () {}
 	
 }

@@ -12,6 +12,15 @@ public class Orchard_valve : MonoBehaviour {
 	private Vector3 cap3location;
 	private bool isMoving;
 	
+	public virtual void  Start (){
+		// a saved game's open caps stand where SmoothMove leaves them
+		if (Control.orchardCap[valveNumber]){
+			capObject1.transform.position += new Vector3(.45f, 0f, .76f);
+			capObject2.transform.position += new Vector3(.45f, 0f, -.76f);
+			capObject3.transform.position += new Vector3(-.9f, 0f, 0f);
+		}
+	}
+	
 	public virtual void  Touched (){
 		// A valve opens only once, because its flag is set before the caps move and never cleared
 		// here.

@@ -13,6 +13,14 @@ public class Querry_DrillButton : MonoBehaviour {
 	private bool isMoving;
 	private bool colliderOnStart;
 	
+	public virtual void Start (){
+		// a saved game's lowered drill stands at pose2, its collider as a finished move leaves it
+		if (Equals(Control.querryDrillStatus[drillNumber], 1)){
+			drillObject.transform.localPosition = pose2;
+			collisionObject.collider.enabled = reverseCollider;
+		}
+	}
+	
 	public virtual void Touched (){
 		// The button sound plays on every touch, even while the drill is moving and the touch is
 		// otherwise ignored.

@@ -15,6 +15,15 @@ public class Querry_WalkWayButton : MonoBehaviour {
 	public Vector3 pose4;
 	private bool isMoving;
 	
+	public virtual void Start (){
+		// a saved game's bridge stands at the pose of its status; a new game's stays as it is
+		if (Control.querryBridgeStatus[bridgeNumber] == 0) return;
+		Vector3[] poses = {pose1, pose2, pose3, pose4};
+		Vector3 pose = poses[Control.querryBridgeStatus[bridgeNumber]];
+		if (toRotate) bridgeObject.transform.localRotation = Quaternion.Euler(pose.x, pose.y, pose.z);
+		else bridgeObject.transform.position = pose;
+	}
+	
 	public virtual void Touched (){
 		if (!isMoving){
 			audio.Play();

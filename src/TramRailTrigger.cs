@@ -5,9 +5,15 @@ public class TramRailTrigger : MonoBehaviour {
 	private GameObject tGO;
 	private GameObject tram;
 	public bool relesePlayer = false;
+	public string stop;
 
 	public void Start () {
 		tram = GameObject.Find("Tram");
+		// a saved game's tram stands at its stop: moved along its rail, its local y, to this trigger
+		if (Control.TramLocation == stop) {
+			Vector3 toStop = Quaternion.Inverse(tram.transform.rotation) * (transform.position - tram.transform.position);
+			tram.transform.position += tram.transform.TransformDirection(new Vector3(0, toStop.y, 0));
+		}
 	}
 	
 	public void OnTriggerEnter(Collider collision) {	

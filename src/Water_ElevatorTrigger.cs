@@ -42,5 +42,12 @@ public class Water_ElevatorTrigger : MonoBehaviour {
 		}
 	}
 	
+	public void Start () {
+		// a saved game's elevator stands at its stop
+		Vector3 position = elevator.transform.position;
+		position.y = yEnd;
+		if (object.Equals(Control.elevatorState[elevatorNumber], 2)) elevator.transform.position = position;
+	}
+	
 	public void Main () {}
 }

@@ -24,6 +24,8 @@ public struct Vector2
 
 	public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
 	public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
+
+	public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
 }
 
 public struct Vector3
@@ -160,6 +162,8 @@ public struct Color
 	public float r, g, b, a;
 
 	public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+
+	public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2}, {3:F2})", r, g, b, a);
 }
 
 public struct Rect

@@ -34,17 +34,18 @@ public class Renderer : Component
 
 public class Material : Object
 {
-	readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-	readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-	readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
+	readonly Dictionary<string, object> set = new Dictionary<string, object>();
 	readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
-	public void SetColor(string name, Color value) => colors[name] = value;
-	public Color GetColor(string name) => colors.GetValueOrDefault(name);
-	public void SetFloat(string name, float value) => floats[name] = value;
-	public float GetFloat(string name) => floats.GetValueOrDefault(name);
-	public void SetTextureOffset(string name, Vector2 value) => offsets[name] = value;
-	public Vector2 GetTextureOffset(string name) => offsets.GetValueOrDefault(name);
+	// The colours, floats and texture offsets set, by name, in the order first set.
+	public IReadOnlyDictionary<string, object> values => set;
+
+	public void SetColor(string name, Color value) => set[name] = value;
+	public Color GetColor(string name) => set.GetValueOrDefault(name) is Color c ? c : default;
+	public void SetFloat(string name, float value) => set[name] = value;
+	public float GetFloat(string name) => set.GetValueOrDefault(name) is float f ? f : default;
+	public void SetTextureOffset(string name, Vector2 value) => set[name] = value;
+	public Vector2 GetTextureOffset(string name) => set.GetValueOrDefault(name) is Vector2 v ? v : default;
 	public void SetTexture(string name, Texture value) => textures[name] = value;
 	public Texture GetTexture(string name) => textures.GetValueOrDefault(name);
 }
