@@ -17,8 +17,8 @@ public class ElevatorTrigger3Stages : MonoBehaviour {
 	
 	public void OnTriggerEnter(Collider collision) {
 			
-		// This class never sets Control.isMoving itself, so its own moves do not block one
-		// another.
+		// While any elevator is moving, all triggers that check Control.isMoving ignore the
+		// player.
 		if (collision.gameObject.tag == "Player" && !Control.isMoving) {
 			audio.Play();
 			if (object.Equals(Control.elevatorState[elevatorNumber], 1)) {
@@ -39,6 +39,7 @@ public class ElevatorTrigger3Stages : MonoBehaviour {
 		
 		public IEnumerator SmoothMove(float start, float offset, float seconds) {
 			
+			Control.isMoving = true;
 			// The move begins half a second after the trigger fires.
 			yield return new WaitForSeconds(0.5f); 
 			
@@ -52,7 +53,7 @@ public class ElevatorTrigger3Stages : MonoBehaviour {
 					elevator.transform.position = Vector3.Lerp(currentLocation, new Vector3(currentLocation.x, offset, currentLocation.z), Mathf.SmoothStep(0.0f, 1.0f, t));
 					yield return null;
 			}
-		
+			Control.isMoving = false;
 		}
 	
 	public void Start () {

@@ -67,7 +67,7 @@ public class IntroControl : MonoBehaviour {
 				if (Physics.Raycast(ray, out hit, 10.0f))
 				{
 					// Is the name the same as what we expect?
-					if (hit.transform.name == "NewBox") {
+					if (hit.transform.name == "NewBox" && !isMoving) {
 						isMoving = true;
 						StartCoroutine(goToNew());
 					}
@@ -86,7 +86,7 @@ public class IntroControl : MonoBehaviour {
 						tGO.GetComponent<TextMesh>().text = tips[Random.Range(0, tips.Length)];
 					}	
 					if (hit.transform.name == "ExitBox") Application.Quit();
-					if (hit.transform.name == "NoBox") {
+					if (hit.transform.name == "NoBox" && !isMoving) {
 						isMoving = true;
 						StartCoroutine(goBackFromNew());
 					}

@@ -36,7 +36,7 @@ public class SoundMixer : MonoBehaviour {
 		// Check if the ray actually intersected something - this can easily fail
 		if (Physics.Raycast(this.transform.position, Vector3.down, out hit,200,layerMask))
 		{
-			// When muted, the volumes keep their last values rather than dropping to zero.
+			// When muted, the volumes drop to zero.
 			if (muteAmbiantSound == false) {
 			TextureMap = hit.transform.renderer.material.GetTexture("_SoundMap1") as Texture2D;
 			Color SoundLevel = TextureMap.GetPixelBilinear(hit.textureCoord.x, hit.textureCoord.y);
@@ -54,7 +54,7 @@ public class SoundMixer : MonoBehaviour {
 			// This is positive only below y = -2. At y = -12 it is b * 0.5.
 			sound6.volume = SoundLevel.b * (-player.transform.position.y-2)/20;
 			
-			}
+			} else sound1.volume = sound2.volume = sound3.volume = sound4.volume = sound5.volume = sound6.volume = 0;
 	}
 	}
 }

@@ -44,8 +44,8 @@ public partial class TouchNav : MonoBehaviour {
 	private GameObject tram;
 	
 	/// <summary>
-	/// Placeholder only; Start replaces it with half of the current screen resolution, which the
-	/// centre raycast aims through.
+	/// Placeholder only; Start replaces it with half of the screen size, which the centre raycast
+	/// aims through.
 	/// </summary>
 	private Vector2 screenCenter = new Vector2(400, 240);
 	private float GUIscale;
@@ -57,7 +57,7 @@ public partial class TouchNav : MonoBehaviour {
 		character = GetComponent<CharacterController>();
 		// The crosshair ray is cast from this point every frame, so it must match the visible
 		// centre of the screen.
-		screenCenter = new Vector2(Screen.currentResolution.width / 2, Screen.currentResolution.height / 2);
+		screenCenter = new Vector2(Screen.width / 2, Screen.height / 2);
 		
 		tram = GameObject.Find("Tram");
 		
@@ -206,7 +206,7 @@ public partial class TouchNav : MonoBehaviour {
 						rightFingerID = -1;
 							rightFingerInput.Set(0, 0);
 							//tap
-							if (Mathf.Abs(rightFingerCenter.x - touch.position.x + (rightFingerCenter.y - touch.position.y)) / GUIscale < 10) {
+							if ((Mathf.Abs(rightFingerCenter.x - touch.position.x) + Mathf.Abs(rightFingerCenter.y - touch.position.y)) / GUIscale < 10) {
 								interactWith();
 							}
 					} else {
@@ -257,7 +257,7 @@ public partial class TouchNav : MonoBehaviour {
 						leftFingerID = -1;
 						leftFingerInput.Set(0, 0);
 						//tap
-						if (Mathf.Abs(leftFingerCenter.x - touch.position.x + (leftFingerCenter.y - touch.position.y)) / GUIscale < 10) {
+						if ((Mathf.Abs(leftFingerCenter.x - touch.position.x) + Mathf.Abs(leftFingerCenter.y - touch.position.y)) / GUIscale < 10) {
 							interactWith();
 						}
 					} 
@@ -266,7 +266,7 @@ public partial class TouchNav : MonoBehaviour {
 						rightFingerID = -1;
 						rightFingerInput.Set(0, 0);
 						//tap
-						if (Mathf.Abs(rightFingerCenter.x - touch.position.x + (rightFingerCenter.y - touch.position.y)) / GUIscale < 10) {
+						if ((Mathf.Abs(rightFingerCenter.x - touch.position.x) + Mathf.Abs(rightFingerCenter.y - touch.position.y)) / GUIscale < 10) {
 							interactWith();
 						}
 						}
@@ -295,7 +295,7 @@ public partial class TouchNav : MonoBehaviour {
 			rotationY += rightFingerInput.y * 25 * Control.turnSpeed;
 			// Pitch is limited to minimumY..maximumY degrees (-20..20 by default).
 			rotationY = Mathf.Clamp (rotationY, minimumY, maximumY);
-				cameraPivot.localRotation = Quaternion.Slerp(cameraPivot.localRotation, Quaternion.Euler(cameraPivot.localRotation.x - rotationY, 0, 0), 0.2f);
+				cameraPivot.localRotation = Quaternion.Slerp(cameraPivot.localRotation, Quaternion.Euler(-rotationY, 0, 0), 0.2f);
 			
 			//movement left joyStick 
 			moveDirection = thisTransform.TransformDirection(new Vector3(leftFingerInput.x / 2 * Control.walkSpeed, 0, leftFingerInput.y * Control.walkSpeed));

@@ -32,14 +32,18 @@ public class Water_ElevatorTrigger : MonoBehaviour {
 	public IEnumerator SmoothMove(float start, float offset, float seconds) {
 		GameObject tGO;
 		
-		// The loop stops once t passes seconds, so the last frame can end short of the target
-		// height.
+		Control.isMoving = true;
+		// The loop stops once t passes seconds, so the elevator is set at the target height after it.
 		for (float t=0.0f; t<=seconds; t+=Time.deltaTime) {
 			Vector3 position = elevator.transform.position;
 			position.y = Mathf.SmoothStep(start, offset, t/seconds);
 			elevator.transform.position = position;
 			yield return 0;
 		}
+		Vector3 end = elevator.transform.position;
+		end.y = offset;
+		elevator.transform.position = end;
+		Control.isMoving = false;
 	}
 	
 	public void Start () {

@@ -73,6 +73,11 @@ public class PlayerTests : GameTest
 		TouchNav.rotationX = Scenes.RingYaw["CrystalRed001"];
 		Do("wait 1");
 		Assert.Equal(0.5f, icon.GetTextureOffset("_MainTex").y);
+		Do("drag 700 384 707 377", "drag 200 384 207 377");
+		Control.simpleControls = true;
+		Do("drag 707 377 700 384");
+		Control.simpleControls = false;
+		Assert.Equal(0, Control.redCrystalPicked);
 		Do("tap 700 384");
 		Assert.Equal(1, Control.redCrystalPicked);
 

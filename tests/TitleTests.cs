@@ -23,7 +23,9 @@ public class TitleTests : GameTest
 	{
 		PlayerPrefs.SetInt("redCrystalPicked", 5);
 		PlayerPrefs.SetFloat("PlayerX", 9);
-		Do("wait 4.5", "tap " + At(Scenes.TitlePoints["NewBox"]), "wait 2");
+		Do("wait 4.5", "hold " + At(Scenes.TitlePoints["NewBox"]) + " 0.3");
+		Assert.InRange(Camera.position.z, -1.85f, -1.7f);
+		Do("wait 2");
 		Material panel = Find("NewGamePanel").renderer.material;
 		Assert.InRange(panel.GetColor("_Color").a, 1, 1.02f);
 		Assert.Equal(Scenes.NewGamePose.z, Camera.position.z, 2);

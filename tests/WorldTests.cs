@@ -49,9 +49,8 @@ public class WorldTests : GameTest
 		Assert.NotEqual(third, Volume(2));
 
 		Find("SoundMixer").GetComponent<SoundMixer>().muteAmbiantSound = true;
-		third = Volume(2);
 		MoveTo(new Vector3(-3, 3, -3));
-		Assert.Equal(third, Volume(2));
+		Assert.Equal(0, Volume(2));
 	}
 
 	[Fact]

@@ -115,15 +115,8 @@ public class TextMesh : Component
 	public string text { get; set; }
 }
 
-public struct Resolution
-{
-	public int width, height;
-}
-
 public static class Screen
 {
 	public static int width = 1024, height = 768;
 	public static float dpi = 218f;
-
-	public static Resolution currentResolution => new Resolution { width = width, height = height };
 }
