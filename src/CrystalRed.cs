@@ -15,7 +15,7 @@ public class CrystalRed : MonoBehaviour {
 	public virtual void  Touched (){
 		// A crystal already picked is skipped, so the count only grows once per crystal; Check
 		// still runs on every touch.
-		if (!System.Convert.ToBoolean(Control.redCrystal[crystalNumber])){
+		if (!Control.redCrystal[crystalNumber]){
 			audio.Play();
 			Renderer[] rs = null;
 			rs = gameObject.GetComponentsInChildren<Renderer>();

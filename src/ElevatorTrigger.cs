@@ -20,12 +20,10 @@ public class ElevatorTrigger : MonoBehaviour {
 		// player.
 		if (collision.gameObject.tag == "Player" && !Control.isMoving) {
 			audio.Play();
-			// Elevator states are compared with object.Equals, so a state stored as a different
-			// numeric type would match no branch.
-			if (object.Equals(Control.elevatorState[elevatorNumber], 1)) {
+			if (Control.elevatorState[elevatorNumber] == 1) {
 					Control.elevatorState[elevatorNumber] = 2;
 					StartCoroutine(SmoothMove(yStart, yEnd, moveTime));
-			} else if (object.Equals(Control.elevatorState[elevatorNumber], 2)) {
+			} else if (Control.elevatorState[elevatorNumber] == 2) {
 					Control.elevatorState[elevatorNumber] = 1;
 					StartCoroutine(SmoothMove(yEnd, yStart, moveTime));
 			}
@@ -54,7 +52,7 @@ public class ElevatorTrigger : MonoBehaviour {
 	public void Start () {
 		// a saved game's elevator stands at its stop
 		Vector3 currentLocation = elevator.transform.position;
-		if (object.Equals(Control.elevatorState[elevatorNumber], 2)) elevator.transform.position = new Vector3(currentLocation.x, yEnd, currentLocation.z);
+		if (Control.elevatorState[elevatorNumber] == 2) elevator.transform.position = new Vector3(currentLocation.x, yEnd, currentLocation.z);
 	}
 	
 	public void Main () {}

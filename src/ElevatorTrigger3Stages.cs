@@ -21,16 +21,16 @@ public class ElevatorTrigger3Stages : MonoBehaviour {
 		// player.
 		if (collision.gameObject.tag == "Player" && !Control.isMoving) {
 			audio.Play();
-			if (object.Equals(Control.elevatorState[elevatorNumber], 1)) {
+			if (Control.elevatorState[elevatorNumber] == 1) {
 					Control.elevatorState[elevatorNumber] = 2;
 					StartCoroutine(SmoothMove(yStart, yMiddle, moveTime));
-			} else if (object.Equals(Control.elevatorState[elevatorNumber], 2)) {
+			} else if (Control.elevatorState[elevatorNumber] == 2) {
 					Control.elevatorState[elevatorNumber] = 3;
 					StartCoroutine(SmoothMove(yMiddle, yEnd, moveTime));
-			} else if (object.Equals(Control.elevatorState[elevatorNumber], 3)) {
+			} else if (Control.elevatorState[elevatorNumber] == 3) {
 					Control.elevatorState[elevatorNumber] = 4;
 					StartCoroutine(SmoothMove(yEnd, yMiddle, moveTime));
-			} else if (object.Equals(Control.elevatorState[elevatorNumber], 4)) {
+			} else if (Control.elevatorState[elevatorNumber] == 4) {
 					Control.elevatorState[elevatorNumber] = 1;
 					StartCoroutine(SmoothMove(yMiddle, yStart, moveTime));
 			}
@@ -59,8 +59,8 @@ public class ElevatorTrigger3Stages : MonoBehaviour {
 	public void Start () {
 		// a saved game's elevator stands at its stage
 		Vector3 currentLocation = elevator.transform.position;
-		if (object.Equals(Control.elevatorState[elevatorNumber], 2) || object.Equals(Control.elevatorState[elevatorNumber], 4)) elevator.transform.position = new Vector3(currentLocation.x, yMiddle, currentLocation.z);
-		else if (object.Equals(Control.elevatorState[elevatorNumber], 3)) elevator.transform.position = new Vector3(currentLocation.x, yEnd, currentLocation.z);
+		if (Control.elevatorState[elevatorNumber] == 2 || Control.elevatorState[elevatorNumber] == 4) elevator.transform.position = new Vector3(currentLocation.x, yMiddle, currentLocation.z);
+		else if (Control.elevatorState[elevatorNumber] == 3) elevator.transform.position = new Vector3(currentLocation.x, yEnd, currentLocation.z);
 	}
 	
 	public void Main () {}

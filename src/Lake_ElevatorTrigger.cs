@@ -17,12 +17,12 @@ public class Lake_ElevatorTrigger : MonoBehaviour {
 		// set Control.isMoving.
 		if (collision.gameObject.tag == "Player" && Control.redCrystalPicked > 23) {
 
-			if (object.Equals(Control.elevatorState[elevatorNumber], 1)) {
+			if (Control.elevatorState[elevatorNumber] == 1) {
 					StartCoroutine(SmoothMove(yStart, yEnd, moveTime));
 					// State changes right after the coroutine starts; the first frame of the move
 					// has already run by then.
 					Control.elevatorState[elevatorNumber] = 2;
-			} else if (object.Equals(Control.elevatorState[elevatorNumber], 2)) {
+			} else if (Control.elevatorState[elevatorNumber] == 2) {
 					StartCoroutine(SmoothMove(yEnd, yStart, moveTime));
 					Control.elevatorState[elevatorNumber] = 1;
 			}
@@ -45,7 +45,7 @@ public class Lake_ElevatorTrigger : MonoBehaviour {
 	public void Start () {
 		// a saved game's elevator stands at its stop
 		Vector3 currentLocation = elevator.transform.position;
-		if (object.Equals(Control.elevatorState[elevatorNumber], 2)) elevator.transform.position = new Vector3(currentLocation.x, yEnd, currentLocation.z);
+		if (Control.elevatorState[elevatorNumber] == 2) elevator.transform.position = new Vector3(currentLocation.x, yEnd, currentLocation.z);
 	}
 	
 	public void Main () {}

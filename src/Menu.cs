@@ -61,7 +61,7 @@ public class Menu : MonoBehaviour
                         // Closing the menu needs all four flags. Leaving playerMovmentDisabled set
                         // would keep the player frozen after the menu disappears.
                         Control.isMenuUp = false;
-                        Control.mainCamera.camera.enabled = true;
+                        Control.mainCamera.enabled = true;
                         Control.menuCamera.enabled = false;
                         Control.playerMovmentDisabled = false;
 
@@ -84,8 +84,8 @@ public class Menu : MonoBehaviour
                     {
                         // The main camera renders the shot, so the menu camera is switched off and
                         // the menu hidden first. isMenuUp is left set.
-                        Control.menuCamera.camera.enabled = false;
-                        Control.mainCamera.camera.enabled = true;
+                        Control.menuCamera.enabled = false;
+                        Control.mainCamera.enabled = true;
                         CameraShot camShot = (CameraShot)Control.mainCamera.GetComponent(typeof(CameraShot));
                         tGO = GameObject.Find("_Menu");
                         allRenderers = tGO.GetComponentsInChildren<Renderer>();
@@ -141,7 +141,7 @@ public class Menu : MonoBehaviour
                                 // Same close-menu steps as ContinueBox, except the TBC alpha is
                                 // not touched.
                                 Control.isMenuUp = false;
-                                Control.mainCamera.camera.enabled = true;
+                                Control.mainCamera.enabled = true;
                                 Control.menuCamera.enabled = false;
                                 Control.playerMovmentDisabled = false;
 

@@ -28,7 +28,7 @@ public class OrchardRoom_Rotator : MonoBehaviour {
 	public virtual void  Touched (){
 		if (!isRotating){
 			audio.Play();
-			ang = (int)Control.orchardMirrorAngle[mirrorNumber];
+			ang = Control.orchardMirrorAngle[mirrorNumber];
 			// The rotation runs from the current step to the next one, 60 degrees further over 1
 			// second.
 			StartCoroutine(SmoothRotate(ang*60-30, (ang+1)*60-30, 1.0f));

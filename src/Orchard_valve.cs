@@ -24,7 +24,7 @@ public class Orchard_valve : MonoBehaviour {
 	public virtual void  Touched (){
 		// A valve opens only once, because its flag is set before the caps move and never cleared
 		// here.
-		if (!System.Convert.ToBoolean(Control.orchardCap[valveNumber])){
+		if (!Control.orchardCap[valveNumber]){
 			audio.Play();
 			Control.orchardCap[valveNumber] = true; //isMoving, tmp state while button moves into pushed position
 			StartCoroutine(SmoothMove());

@@ -15,7 +15,7 @@ public class Querry_DrillButton : MonoBehaviour {
 	
 	public virtual void Start (){
 		// a saved game's lowered drill stands at pose2, its collider as a finished move leaves it
-		if (Equals(Control.querryDrillStatus[drillNumber], 1)){
+		if (Control.querryDrillStatus[drillNumber] == 1){
 			drillObject.transform.localPosition = pose2;
 			collisionObject.collider.enabled = reverseCollider;
 		}
@@ -29,7 +29,7 @@ public class Querry_DrillButton : MonoBehaviour {
 			drillObject.audio.Play();
 			// Status 0 means the drill rests at pose1, and any other value means pose2; the status
 			// flips as soon as motion starts.
-			if (Equals(Control.querryDrillStatus[drillNumber], 0)){
+			if (Control.querryDrillStatus[drillNumber] == 0){
 				colliderOnStart = true;
 				StartCoroutine(SmoothMove(pose1, pose2, moveTime));
 				Control.querryDrillStatus[drillNumber] = 1;

@@ -160,7 +160,7 @@ public partial class TouchNav : MonoBehaviour {
 				allRenderers = tGO.GetComponentsInChildren<Renderer>();
 				foreach (Renderer rend in allRenderers) rend.enabled = true;
 				Control.isMenuUp = true;
-				Control.mainCamera.camera.enabled = false;
+				Control.mainCamera.enabled = false;
 				Control.menuCamera.enabled = true;
 				hideGUI();
 			}

@@ -21,7 +21,7 @@ public class TramArrow : MonoBehaviour {
 			
 			// the forward arrow stays dark at these stops
 			if (forward && stops[stop] == "Querry" &&
-			    (!object.Equals(Control.querryDrillStatus[6], 1) || !object.Equals(Control.querryDrillStatus[7], 1))) return;
+			    (Control.querryDrillStatus[6] != 1 || Control.querryDrillStatus[7] != 1)) return;
 			if (forward && stops[stop] == "ControlEndTop" && !Control.gameSolved) return;
 			
 			audio.Play();

@@ -18,8 +18,8 @@ public class TramTrigger : MonoBehaviour {
 			arrowBck.transform.renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 0.25f));
 	
 			//trigger arrow for querry tram
-			if (!object.Equals(Control.querryDrillStatus[6], 1) ||
-			    !object.Equals(Control.querryDrillStatus[7], 1)) {
+			if (Control.querryDrillStatus[6] != 1 ||
+			    Control.querryDrillStatus[7] != 1) {
 			    	
 				if (Control.TramLocation == "Querry") {
 					arrowFwd.transform.renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 0));

@@ -15,14 +15,14 @@ public class Water_ElevatorTrigger : MonoBehaviour {
 	public void OnTriggerEnter (Collider collision) {
 		// Fires only for the player, with pump valve 2 closed, pump wind 2 on, and
 		// Control.isMoving false.
-		if (collision.gameObject.tag == "Player" && !System.Convert.ToBoolean(Control.waterPumpValve[2]) && System.Convert.ToBoolean(Control.waterPumpWind[2]) && !Control.isMoving) {
+		if (collision.gameObject.tag == "Player" && !Control.waterPumpValve[2] && Control.waterPumpWind[2] && !Control.isMoving) {
 		// State 1 moves yStart to yEnd and becomes 2; state 2 reverses; any other value leaves the
 		// elevator still.
-		if (object.Equals(Control.elevatorState[elevatorNumber], 1)) {
+		if (Control.elevatorState[elevatorNumber] == 1) {
 			StartCoroutine(SmoothMove(yStart, yEnd, moveTime));
 			Control.elevatorState[elevatorNumber] = 2;
 		}
-		else if (object.Equals(Control.elevatorState[elevatorNumber], 2)) {
+		else if (Control.elevatorState[elevatorNumber] == 2) {
 			StartCoroutine(SmoothMove(yEnd, yStart, moveTime));
 			Control.elevatorState[elevatorNumber] = 1;
 		}
@@ -50,7 +50,7 @@ public class Water_ElevatorTrigger : MonoBehaviour {
 		// a saved game's elevator stands at its stop
 		Vector3 position = elevator.transform.position;
 		position.y = yEnd;
-		if (object.Equals(Control.elevatorState[elevatorNumber], 2)) elevator.transform.position = position;
+		if (Control.elevatorState[elevatorNumber] == 2) elevator.transform.position = position;
 	}
 	
 	public void Main () {}

@@ -17,7 +17,7 @@ public class WorldBase : MonoBehaviour {
 		if (area) {
 			// Hides the other named areas and shows only "area" on the myLOD component of
 			// "_Control".
-			myLOD controlObj = (myLOD)GameObject.Find("_Control").GetComponent (typeof(myLOD)) as myLOD;
+			myLOD controlObj = (myLOD)GameObject.Find("_Control").GetComponent (typeof(myLOD));
 			controlObj.showHide("water", false);
 			controlObj.showHide("querry", false);
 			controlObj.showHide("orchard", false);
