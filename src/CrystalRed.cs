@@ -17,8 +17,7 @@ public class CrystalRed : MonoBehaviour {
 		// still runs on every touch.
 		if (!Control.redCrystal[crystalNumber]){
 			audio.Play();
-			Renderer[] rs = null;
-			rs = gameObject.GetComponentsInChildren<Renderer>();
+			Renderer[] rs = gameObject.GetComponentsInChildren<Renderer>();
 			// hide all renderer components
 			foreach (Renderer r in rs)
 			{

@@ -14,9 +14,6 @@ public class PCinteract : MonoBehaviour
 
         if (Input.GetMouseButtonDown(0))
         {
-            // This ray is recomputed inside interactWith, so this assignment has no effect on the
-            // result.
-            ray = Control.mainCamera.ScreenPointToRay(Input.mousePosition);
             interactWith();
 
         }

@@ -30,7 +30,6 @@ public class SoundMixer : MonoBehaviour {
 	public void Update () {
 		// Construct a ray pointing directly down from this object into the scene
 		RaycastHit hit;
-		hit = new RaycastHit();
 		// Only layer 8 is hit, and only within 200 units below this object.
 		const int layerMask = 1 << 8;
 		// Check if the ray actually intersected something - this can easily fail

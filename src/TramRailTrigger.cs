@@ -35,10 +35,9 @@ public class TramRailTrigger : MonoBehaviour {
 			}
 			
 			if (Control.TramLocation == "ControlEndTop" && !Control.gameSolved) {
-				GameObject arrow = null;
 				// Resets the arrow texture when the tram reaches the top end stop before the game
 				// is solved.
-				arrow = GameObject.Find("TramArrow001");
+				GameObject arrow = GameObject.Find("TramArrow001");
 				arrow.transform.renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 0));
 			}
 		

@@ -30,8 +30,6 @@ public class Water_ElevatorTrigger : MonoBehaviour {
 	}
 	
 	public IEnumerator SmoothMove(float start, float offset, float seconds) {
-		GameObject tGO;
-		
 		Control.isMoving = true;
 		// The loop stops once t passes seconds, so the elevator is set at the target height after it.
 		for (float t=0.0f; t<=seconds; t+=Time.deltaTime) {
