@@ -144,7 +144,7 @@ public partial class TouchNav : MonoBehaviour {
 		// Reset every frame, so it is true only while at least one touch exists.
 		fingerDown = false;
 	
-		float g;
+		float stickLength;
 		foreach (Touch touch in Input.touches) {
 			 
 			fingerDown = true;
@@ -232,14 +232,14 @@ public partial class TouchNav : MonoBehaviour {
 							// Stick offset is measured from where the left finger first touched,
 							// not from a fixed point.
 							mDiff = touch.position - leftFingerCenter;
-							g = mDiff.magnitude / GUIscale;
+							stickLength = mDiff.magnitude / GUIscale;
 							
 							// Clamping to 100 scaled pixels caps input at length 1, e.g. a 150 px
 							// drag at scale 1 still gives full speed.
-							if (g > 100) {
-								g = 100;
+							if (stickLength > moveStickDiff) {
+								stickLength = moveStickDiff;
 							}
-							leftFingerInput = mDiff.normalized * (g) / 100;
+							leftFingerInput = mDiff.normalized * stickLength / moveStickDiff;
 						}
 					
 					} else {
