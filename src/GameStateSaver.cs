@@ -216,11 +216,11 @@ public class GameStateSaver : MonoBehaviour
 	}
 
 	/// <summary>
-	/// ManNum indexes Querry_SoilMaterials directly, so it must be between 0 and Length - 1.
+	/// materialNumber indexes Querry_SoilMaterials directly, so it must be between 0 and Length - 1.
 	/// </summary>
-	public void SetDisplacement (int ManNum){
+	public void SetDisplacement (int materialNumber){
 		tGO = GameObject.Find("Querry_Soil");
-		tGO.renderer.material = Querry_SoilMaterials[ManNum];
+		tGO.renderer.material = Querry_SoilMaterials[materialNumber];
 		
 	}
 }

@@ -69,8 +69,8 @@ public class Menu : MonoBehaviour
                         // even though their colliders can still be raycast.
                         tGO = GameObject.Find("_Menu");
                         allRenderers = tGO.GetComponentsInChildren<Renderer>();
-                        foreach (Renderer go in allRenderers)
-                            go.enabled = false;
+                        foreach (Renderer rend in allRenderers)
+                            rend.enabled = false;
 
                         tGO = GameObject.Find("TBC");
                         // An alpha of 0 makes the "TBC" material fully transparent when play
@@ -89,8 +89,8 @@ public class Menu : MonoBehaviour
                         CameraShot camShot = (CameraShot)Control.mainCamera.GetComponent(typeof(CameraShot));
                         tGO = GameObject.Find("_Menu");
                         allRenderers = tGO.GetComponentsInChildren<Renderer>();
-                        foreach (Renderer go in allRenderers)
-                            go.enabled = false;
+                        foreach (Renderer rend in allRenderers)
+                            rend.enabled = false;
 
                         // Runs as a coroutine on this component, so the capture can span frames
                         // after this tap returns.
@@ -147,8 +147,8 @@ public class Menu : MonoBehaviour
 
                                 tGO = GameObject.Find("_Menu");
                                 allRenderers = tGO.GetComponentsInChildren<Renderer>();
-                                foreach (Renderer go in allRenderers)
-                                    go.enabled = false;
+                                foreach (Renderer rend in allRenderers)
+                                    rend.enabled = false;
 
                                 nav.setGUI();
                             }

@@ -153,8 +153,8 @@ public partial class TouchNav : MonoBehaviour {
 			// progress is saved before it opens.
 			if (buttonMenu.HitTest (touch.position) && touch.phase == TouchPhase.Ended && !Control.isTramMoving) {
 			
-				GameStateSaver control = GameObject.Find("_Control").GetComponent<GameStateSaver>();
-				control.Save();
+				GameStateSaver saver = GameObject.Find("_Control").GetComponent<GameStateSaver>();
+				saver.Save();
 			
 				tGO = GameObject.Find("_Menu");
 				allRenderers = tGO.GetComponentsInChildren<Renderer>();

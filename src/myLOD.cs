@@ -26,51 +26,51 @@ public class myLOD : MonoBehaviour
 	public GameObject[] egg;
 	
 	/// <summary>
-	/// groupToHide must match one of the six names exactly, case included. Any other string changes
+	/// groupName must match one of the six names exactly, case included. Any other string changes
 	/// nothing. Only each object's own renderer is toggled, not its children's.
 	/// </summary>
-	public void showHide (string groupToHide, bool show) {
-		if (groupToHide == "area") { 	
-			foreach (GameObject ua in area) {
+	public void showHide (string groupName, bool show) {
+		if (groupName == "area") { 	
+			foreach (GameObject go in area) {
 				// Unity's bool test on an object is false for null and for destroyed objects, so
 				// both are skipped.
-				if ((ua) && (ua.transform.renderer)){
-					ua.transform.renderer.enabled = (show);
+				if ((go) && (go.transform.renderer)){
+					go.transform.renderer.enabled = (show);
 				}
 			}
 		}
-		if (groupToHide == "water") { 	
-			foreach (GameObject ub in water) {
-				if ((ub) && (ub.transform.renderer)){
-					ub.transform.renderer.enabled = (show);
+		if (groupName == "water") { 	
+			foreach (GameObject go in water) {
+				if ((go) && (go.transform.renderer)){
+					go.transform.renderer.enabled = (show);
 				}
 			}
 		}
-		if (groupToHide == "querry") { 	
-			foreach (GameObject uc in querry) {
-				if ((uc) && (uc.transform.renderer)){
-					uc.transform.renderer.enabled = (show);
+		if (groupName == "querry") { 	
+			foreach (GameObject go in querry) {
+				if ((go) && (go.transform.renderer)){
+					go.transform.renderer.enabled = (show);
 				}
 			}
 		}
-		if (groupToHide == "orchard") { 	
-			foreach (GameObject ud in orchard) {
-				if ((ud) && (ud.transform.renderer)){
-					ud.transform.renderer.enabled = (show);
+		if (groupName == "orchard") { 	
+			foreach (GameObject go in orchard) {
+				if ((go) && (go.transform.renderer)){
+					go.transform.renderer.enabled = (show);
 				}
 			}
 		}
-		if (groupToHide == "orchardroom") { 	
-			foreach (GameObject ue in orchardroom) {
-				if ((ue) && (ue.transform.renderer)){
-					ue.transform.renderer.enabled = (show);
+		if (groupName == "orchardroom") { 	
+			foreach (GameObject go in orchardroom) {
+				if ((go) && (go.transform.renderer)){
+					go.transform.renderer.enabled = (show);
 				}
 			}
 		}
-		if (groupToHide == "egg") { 	
-			foreach (GameObject uf in egg) {
-				if ((uf) && (uf.transform.renderer)){
-					uf.transform.renderer.enabled = (show);
+		if (groupName == "egg") { 	
+			foreach (GameObject go in egg) {
+				if ((go) && (go.transform.renderer)){
+					go.transform.renderer.enabled = (show);
 				}
 			}
 		}
